@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Windows.Media;
+using System.Windows.Interop;
+using System.Drawing;
+using System.Windows;
+
+namespace GameCenter
+{
+    class ProcessInformation
+    {
+        private System.Diagnostics.Process[] currentProcesses;
+        private List<ProcessInfo> getProcessInfo = new List<ProcessInfo>();
+
+        internal List<ProcessInfo> GetProcessInfo
+        {
+            get { return getProcessInfo; }
+        }
+
+        public ProcessInformation()
+        {
+
+
+        }
+        /// <summary>
+        /// Rebuilds the list from scratch on every call, so earlier entries are dropped even if
+        /// reading a process fails later.
+        /// </summary>
+        public void SetInformation()
+        {
+            string myMachine = System.Environment.MachineName;
+            currentProcesses = System.Diagnostics.Process.GetProcesses(myMachine);
+            getProcessInfo.Clear();
+
+            foreach (System.Diagnostics.Process p in currentProcesses)
+            {
+                // A zero handle means the process has no main window, so background processes
+                // never reach the list.
+                if (p.MainWindowHandle != IntPtr.Zero)
+                {
+                    try
+                    {
+                        // MainModule throws for processes this one cannot open; the catch below
+                        // then skips only that process and the scan goes on.
+                        string exePath = p.MainModule.FileName;
+                        string processName = p.ProcessName;
+                        // Integer division truncates to whole megabytes: 5,767,168 bytes gives
+                        // "5", and anything under 1 MB gives "0".
+                        string memory = (p.PrivateMemorySize64 / 1024 / 1024).ToString();
+                        System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(exePath);
+                        System.Windows.Media.ImageSource imageSource = ChangeIconToImageSource(icon);
+
+                        ProcessInfo pi = new ProcessInfo();
+
+                        pi.ExePath = exePath;
+                        pi.ProessName = processName;
+                        pi.Memory = memory;
+                        pi.ImageSource = imageSource;
+
+                        getProcessInfo.Add(pi);
+                    }
+                    catch { }
+                    
+                }
+            }
+        }
+        /// <summary>
+        /// Ends every process whose name matches exactly and case-sensitively; ProcessName has no
+        /// ".exe" suffix.
+        /// </summary>
+        public void KillProcess(string processName)
+        {
+            string myMachine = System.Environment.MachineName;
+            System.Diagnostics.Process[] myProcesses = System.Diagnostics.Process.GetProcesses(myMachine);
+
+            foreach (Process p in myProcesses)
+            {
+                if (p.ProcessName == processName)
+                {
+                    p.Kill();
+                }
+            }
+        }
+        public System.Windows.Media.ImageSource ChangeIconToImageSource(System.Drawing.Icon icon)
+        {
+            // Int32Rect.Empty copies the whole icon at its own size.
+            System.Windows.Media.ImageSource imageSource =
+            System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
+            return imageSource;
+        }
+    }
+    class ProcessInfo
+    {
+        private string exePath;
+        private string proessName;
+        private string memory;
+        private System.Windows.Media.ImageSource imageSource;
+        public string ExePath
+        {
+            get { return exePath; }
+            set { exePath = value; }
+        }
+        public string ProessName
+        {
+            get { return proessName; }
+            set { proessName = value; }
+        }
+        public string Memory
+        {
+            get { return memory; }
+            set { memory = value; }
+        }
+        public System.Windows.Media.ImageSource ImageSource
+        {
+            get { return imageSource; }
+            set { imageSource = value; }
+        }
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using GameCenter_OC.Properties;
+
+namespace GameCenter {
+    internal class Helpers {
+        private static Mutex mutex;
+
+        internal static void ShowDebug( string debugMsg, bool IsDebugging = false ) {
+        }
+
+        internal static void Log( string logContent ) {
+            try {
+                FileProcess.FileExistence( FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__,
+                    Constants.__FN_LOG__ ) );
+                using (
+                    var streamWriter = new StreamWriter(
+                        FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__,
+                            Constants.__FN_LOG__ ), true ) ) {
+                    string str1 =
+                        Path.GetFileNameWithoutExtension( AppDomain.CurrentDomain.FriendlyName ).Replace( "PELRAVEL ", "" );
+                    string str2 = DateTime.Now.ToString( "yyyy-MM-dd HH:mm:ss" ) + " [" + str1 + "] " + logContent;
+                    streamWriter.WriteLine( str2 );
+                    streamWriter.Flush();
+                    streamWriter.Close();
+                }
+            }
+            catch ( Exception ex ) {
+                ShowDebug( ex.Message );
+            }
+        }
+
+        internal static void CleanLog( int maxLineNum ) {
+            try {
+                if ( File.ReadLines(
+                    FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__, Constants.__FN_LOG__ ) )
+                    .Count() <= maxLineNum )
+                    return;
+                var list =
+                    File.ReadAllLines( FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__,
+                        Constants.__FN_LOG__ ) ).ToList();
+                while ( list.Count() > maxLineNum )
+                    list.RemoveAt( 0 );
+                File.WriteAllLines(
+                    FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__, Constants.__FN_LOG__ ),
+                    list.ToArray() );
+            }
+            catch ( Exception ex ) {
+                ShowDebug( ex.Message );
+            }
+        }
+
+        internal static bool IsAlreadyRunning {
+            get {
+                string location = Assembly.GetEntryAssembly().Location;
+                var fileSystemInfo = new FileInfo( location );
+                string name = fileSystemInfo.Name;
+                bool createdNew;
+                mutex = new Mutex( true, @"Global\" + name, out createdNew );
+                if ( createdNew )
+                    mutex.ReleaseMutex();
+                return !createdNew;
+            }
+        }
+
+        internal static void SaveConfig() {
+            try {
+                Settings.Default.Save();
+            }
+            catch ( ConfigurationErrorsException ex ) {
+                ShowDebug( ex.Message );
+                RebuildConfig( ex );
+                Settings.Default.Save();
+            }
+        }
+
+        internal static void RebuildConfig( ConfigurationErrorsException ex ) {
+            string filename =
+                ( (ConfigurationErrorsException) ex.InnerException ).Filename;
+            File.Delete( filename );
+            Settings.Default.Reload();
+        }
+
+        internal bool CheckConfigSettings() {
+            bool flag = false;
+            try {
+                ConfigurationManager.OpenExeConfiguration( ConfigurationUserLevel.PerUserRoamingAndLocal );
+            }
+            catch ( ConfigurationErrorsException ex ) {
+                string str = string.Empty;
+                if ( !string.IsNullOrEmpty( ex.Filename ) )
+                    str = ex.Filename;
+                else if ( ex.InnerException is ConfigurationErrorsException &&
+                          !string.IsNullOrEmpty( ( (ConfigurationErrorsException) ex.InnerException ).Filename ) )
+                    str = ( (ConfigurationErrorsException) ex.InnerException ).Filename;
+                if ( !string.IsNullOrEmpty( str ) && File.Exists( str ) ) {
+                    var fileInfo = new FileInfo( str );
+                    var fileSystemWatcher = new FileSystemWatcher( fileInfo.Directory.FullName, fileInfo.Name );
+                    File.Delete( str );
+                    flag = true;
+                    if ( File.Exists( str ) )
+                        fileSystemWatcher.WaitForChanged( WatcherChangeTypes.Deleted );
+                }
+            }
+            return flag;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Globalization;
+using System.Resources;
+using System.Runtime.CompilerServices;
+
+namespace GameCenter_OC.Properties {
+    [CompilerGenerated]
+    [GeneratedCode( "System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0" )]
+    [DebuggerNonUserCode]
+    internal class Resources {
+        private static ResourceManager resourceMan;
+        private static CultureInfo resourceCulture;
+
+        internal Resources() {
+        }
+
+        [EditorBrowsable( EditorBrowsableState.Advanced )]
+        internal static ResourceManager ResourceManager {
+            get {
+                if ( ReferenceEquals( resourceMan, null ) ) {
+                    var resourceManager = new ResourceManager( "GameCenter_OC.Properties.Resources",
+                        typeof ( Resources ).Assembly );
+                    resourceMan = resourceManager;
+                }
+                return resourceMan;
+            }
+        }
+
+        [EditorBrowsable( EditorBrowsableState.Advanced )]
+        internal static CultureInfo Culture {
+            get { return resourceCulture; }
+            set { resourceCulture = value; }
+        }
+    }
+}
