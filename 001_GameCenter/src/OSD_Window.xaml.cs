@@ -34,8 +34,9 @@ namespace GameCenter
                 // so that window must already hold the new mode.
                 m_currentShiftType = value;
                 changeImage();
-                // Restarts the show animation on every set, even if the mode is unchanged.
-                sbShow.Begin();
+                // Restarts the show animation on every set, even if the mode is unchanged. This
+                // window is its containing object, where its target's name is found.
+                sbShow.Begin(this);
             }
         }
 

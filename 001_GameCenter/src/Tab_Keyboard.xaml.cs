@@ -384,8 +384,9 @@ namespace GameCenter
 
         public void SaveSystemDefualt()
         {
-            // The panel is rebuilt from settings on every Loaded.
+            // The panel and the main apps are rebuilt from settings on every Loaded.
             uxConetntWarpPanel.Children.Clear();
+            games.Clear();
             //讀取Keyboard Node內的MainApp和UserApp
             m_settings.LoadSetting(Tab.Cate.Keyboard);
             int count = 0;

@@ -59,7 +59,10 @@ namespace GameCenter
             // The timer ticks every 500 ms, but the display changes only on every second tick (see
             // m_iTimerFlag), so about once a second.
             dispatcherTimer.Interval = new TimeSpan(0, 0, 0, 0, 500);
-            dispatcherTimer.Tick += new EventHandler(dispatcherTimerTick_New);
+            if (IsOldHybridPowerDefinition)
+                dispatcherTimer.Tick += new EventHandler(dispatcherTimerTick_Old);
+            else
+                dispatcherTimer.Tick += new EventHandler(dispatcherTimerTick_New);
 
         }//End Tab_PowerBoost()
 

@@ -1,0 +1,12 @@
+namespace GameCenter.MainWindowObjcet
+{
+    /// <summary>
+    /// The focus looks that MainItem.IsFocus switches between.
+    /// </summary>
+    public interface IMainItem
+    {
+        void SetFocus_True();
+
+        void SetFocus_False();
+    }
+}
