@@ -14,26 +14,20 @@ namespace MemoryIO
         public string Read(uint address, uint length)
         {
             StringBuilder hex = new StringBuilder();
-            lock (memory)
+            for (uint i = length; i > 0; i--)
             {
-                for (uint i = length; i > 0; i--)
-                {
-                    byte value;
-                    memory.TryGetValue(address + i - 1, out value);
-                    hex.Append(value.ToString("X2"));
-                }
+                byte value;
+                memory.TryGetValue(address + i - 1, out value);
+                hex.Append(value.ToString("X2"));
             }
             return hex.ToString();
         }
 
         public void Write(uint address, uint length, string hex)
         {
-            lock (memory)
+            for (uint i = 0; i < length; i++)
             {
-                for (uint i = 0; i < length; i++)
-                {
-                    memory[address + length - 1 - i] = System.Convert.ToByte(hex.Substring((int)i * 2, 2), 16);
-                }
+                memory[address + length - 1 - i] = System.Convert.ToByte(hex.Substring((int)i * 2, 2), 16);
             }
         }
     }
