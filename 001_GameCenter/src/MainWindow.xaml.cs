@@ -1,6 +1,7 @@
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
+using System.Windows.Input;
+using GameCenter.MainWindowObjcet;
 using Forms = System.Windows.Forms;
 
 namespace GameCenter
@@ -40,19 +41,69 @@ namespace GameCenter
             Settings settings = new Settings();
             Tab_Keyboard tabKeyboard = new Tab_Keyboard();
             tabKeyboard.MainWindow = this;
-            List<Tab> tabs = new List<Tab>();
             foreach (Tab_BaseInterface tab in new Tab_BaseInterface[] { tabSysInfo, tabKeyboard, new Tab_PowerBoost(false) })
             {
                 tab.Settings = settings;
                 tab.EvbeNexEvent += Tab_EvbeNexEvent;
-                tabs.Add(new Tab { TabName = tab.MenuName, UserControl = tab });
+                MenuItemButton item = new MenuItemButton { FunctionStyleButton = FunctionStyle.MenuItem, Text = tab.MenuName, Height = 60 };
+                item.Tag = new Tab { TabName = tab.MenuName, UserControl = tab };
+                item.MouseLeftButtonDown += MenuItem_MouseLeftButtonDown;
+                item.MouseLeftButtonUp += MenuItem_MouseLeftButtonUp;
+                uxMenuStackPanel.Children.Add(item);
             }
             // Shift works on AC power only; the panel must exist before the mode is marked in it.
             bool isOnAC = Forms.SystemInformation.PowerStatus.PowerLineStatus == Forms.PowerLineStatus.Online;
             tabSysInfo.CanShiftAction = isOnAC;
             CurrentShiftType = isOnAC ? ShiftType.ComfortMode : ShiftType.None;
-            uxTabListBox.ItemsSource = tabs;
-            uxTabListBox.SelectedIndex = 0;
+            MenuItemButton first = (MenuItemButton)uxMenuStackPanel.Children[0];
+            first.IsFocus = true;
+            uxTabContentControl.Content = ((Tab)first.Tag).UserControl;
+            uxCloseButton.FunctionStyleButton = FunctionStyle.Close;
+        }
+
+        private void MenuItem_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            MenuItemButton item = (MenuItemButton)sender;
+            item.IsFocus = true;
+            item.IsClick = true;
+        }
+
+        /// <summary>
+        /// Shows the item's tab only when the press began on it; a press that left the item has
+        /// already been undone by its leave handler.
+        /// </summary>
+        private void MenuItem_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            MenuItemButton item = (MenuItemButton)sender;
+            if (!item.IsFocus)
+            {
+                return;
+            }
+            item.IsClick = false;
+            foreach (MenuItemButton other in uxMenuStackPanel.Children)
+            {
+                if (other != item)
+                {
+                    other.IsFocus = false;
+                }
+            }
+            uxTabContentControl.Content = ((Tab)item.Tag).UserControl;
+        }
+
+        private void uxCloseButton_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            uxCloseButton.IsFocus = true;
+        }
+
+        /// <summary>
+        /// Closing the main window ends the program (ShutdownMode OnMainWindowClose).
+        /// </summary>
+        private void uxCloseButton_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            if (uxCloseButton.IsFocus)
+            {
+                Close();
+            }
         }
 
         private void Tab_EvbeNexEvent(object sender, RoutedEventArgs e)
