@@ -50,6 +50,7 @@ namespace GameCenter
                         string memory = (p.PrivateMemorySize64 / 1024 / 1024).ToString();
                         System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(exePath);
                         System.Windows.Media.ImageSource imageSource = ChangeIconToImageSource(icon);
+                        icon.Dispose();
 
                         ProcessInfo pi = new ProcessInfo();
 
@@ -63,6 +64,7 @@ namespace GameCenter
                     catch { }
                     
                 }
+                p.Dispose();
             }
         }
         /// <summary>
@@ -78,8 +80,15 @@ namespace GameCenter
             {
                 if (p.ProcessName == processName)
                 {
-                    p.Kill();
+                    // A process that has already exited or can't be opened is skipped, so the
+                    // remaining matches are still ended.
+                    try
+                    {
+                        p.Kill();
+                    }
+                    catch { }
                 }
+                p.Dispose();
             }
         }
         public System.Windows.Media.ImageSource ChangeIconToImageSource(System.Drawing.Icon icon)

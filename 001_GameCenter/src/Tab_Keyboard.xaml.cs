@@ -152,6 +152,7 @@ namespace GameCenter
                     indexIcon = iconExtractor.GetIcon(0);
                 }
                 splitIcons = IconExtractor.SplitIcon(indexIcon);
+                indexIcon.Dispose();
 
             }
             catch
@@ -235,6 +236,8 @@ namespace GameCenter
                     splitIcons = Icon.ExtractAssociatedIcon(filePath);
                     util_Image.uxIconImage.Source = ChangeIconToImageSource(splitIcons);
                 }
+                // The image source holds its own copy of the pixels.
+                splitIcons.Dispose();
             }
         }
         private void utilityUC_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)

@@ -31,6 +31,7 @@ namespace GameCenter.EvbeNex
                 // ExtractAssociatedIcon throws for a null, empty or missing path.
                 System.Drawing.Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(filePath);
                 uxIconImage.Source = SearchForCompanylnk.ChangeIconToImageSource(icon);
+                icon.Dispose();
             }
         }
         bool isChick = false;

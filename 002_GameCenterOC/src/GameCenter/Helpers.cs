@@ -80,8 +80,9 @@ namespace GameCenter {
 
         internal static void RebuildConfig( ConfigurationErrorsException ex ) {
             string filename =
-                ( (ConfigurationErrorsException) ex.InnerException ).Filename;
-            File.Delete( filename );
+                ( ex.InnerException as ConfigurationErrorsException ?? ex ).Filename;
+            if ( !string.IsNullOrEmpty( filename ) )
+                File.Delete( filename );
             Settings.Default.Reload();
         }
 
@@ -103,7 +104,8 @@ namespace GameCenter {
                     File.Delete( str );
                     flag = true;
                     if ( File.Exists( str ) )
-                        fileSystemWatcher.WaitForChanged( WatcherChangeTypes.Deleted );
+                        fileSystemWatcher.WaitForChanged( WatcherChangeTypes.Deleted, 5000 );
+                    fileSystemWatcher.Dispose();
                 }
             }
             return flag;

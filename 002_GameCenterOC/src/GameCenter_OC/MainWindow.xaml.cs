@@ -148,6 +148,7 @@ namespace GameCenter_OC {
             }
             catch ( Exception ex ) {
                 Helpers.Log( "Getting IsProcessorCoreTunable() failed. " + Environment.NewLine + ex.Message );
+                return false;
             }
             Helpers.Log( "IsSupportedOverclock() returns TRUE" );
             return true;
