@@ -112,22 +112,22 @@ namespace GameCenter
 
         void SizeChange()
         {
-            double screenWidth = 0, screenHeight = 0, formerX, fomerY, XSet, YSet;
+            double screenWidth = 0, screenHeight = 0, formerX, formerY, XSet, YSet;
             System.Drawing.Rectangle rect = System.Windows.Forms.Screen.PrimaryScreen.Bounds;
             screenWidth = rect.Width;
             screenHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;
             formerX = SystemParameters.PrimaryScreenWidth;
-            fomerY = SystemParameters.PrimaryScreenHeight;
+            formerY = SystemParameters.PrimaryScreenHeight;
 
             // Ratio of Forms pixel bounds to WPF units; it cancels out below.
             XSet = screenWidth / formerX;
-            YSet = screenHeight / fomerY;
+            YSet = screenHeight / formerY;
             // Net width is 380 * formerX / 1920, e.g. 380 at 1920 wide, about 270 at 1366.
             this.Width = 380 * (screenWidth / 1920) / XSet;
             this.Height = 140 * (screenHeight / 1080) / YSet;
             Left = (formerX - this.Width) / 2;
             // Leaves 0.77 of the height below the window, e.g. height 140 on 1080 gives Top 832.2.
-            Top = fomerY - this.Height * 1.77;
+            Top = formerY - this.Height * 1.77;
         }
 
     }

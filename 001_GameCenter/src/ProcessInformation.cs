@@ -55,7 +55,7 @@ namespace GameCenter
                         ProcessInfo pi = new ProcessInfo();
 
                         pi.ExePath = exePath;
-                        pi.ProessName = processName;
+                        pi.ProcessName = processName;
                         pi.Memory = memory;
                         pi.ImageSource = imageSource;
 
@@ -102,7 +102,7 @@ namespace GameCenter
     class ProcessInfo
     {
         private string exePath;
-        private string proessName;
+        private string processName;
         private string memory;
         private System.Windows.Media.ImageSource imageSource;
         public string ExePath
@@ -110,10 +110,10 @@ namespace GameCenter
             get { return exePath; }
             set { exePath = value; }
         }
-        public string ProessName
+        public string ProcessName
         {
-            get { return proessName; }
-            set { proessName = value; }
+            get { return processName; }
+            set { processName = value; }
         }
         public string Memory
         {

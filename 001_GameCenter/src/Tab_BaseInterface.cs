@@ -11,7 +11,7 @@ namespace GameCenter
 
         void SaveXMLInformation();
 
-        void SaveSystemDefualt();
+        void SaveSystemDefault();
 
         void ChangeSystemValue();
 

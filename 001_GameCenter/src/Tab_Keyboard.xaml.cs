@@ -60,7 +60,7 @@ namespace GameCenter
             // UI thread, one tile at a time, with a 10 ms sleep between tiles that have a Tag.
             this.Dispatcher.Invoke(new Action(() =>
             {
-                int count = uxConetntWarpPanel.Children.Count;
+                int count = uxContentWrapPanel.Children.Count;
                 for (int i = 0; i < count; i++)
                 {
                     // Loading continues only while IsStopBW is true. Unloaded sets it to false,
@@ -68,7 +68,7 @@ namespace GameCenter
                     // each pass.
                     if (IsStopBW)
                     {
-                        utilitySubUC subUC = uxConetntWarpPanel.Children[i] as utilitySubUC;
+                        utilitySubUC subUC = uxContentWrapPanel.Children[i] as utilitySubUC;
                         // The add tile has no Tag, so it keeps its own image and is skipped here.
                         if (subUC.Tag != null)
                         {
@@ -94,7 +94,7 @@ namespace GameCenter
         private void UserControl_Loaded_1(object sender, RoutedEventArgs e)
         {
             isStopBW = true;
-            SaveSystemDefualt();
+            SaveSystemDefault();
         }
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace GameCenter
         }
         private void uxCloseImage_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            MainWindowObjcet.CloseButton u = sender as MainWindowObjcet.CloseButton;
-            u.IsFocus = true;
+            MainWindowObjcet.CloseButton closeButton = sender as MainWindowObjcet.CloseButton;
+            closeButton.IsFocus = true;
         }
         /// <summary>
         /// Builds the empty add tile that sits at the end of the panel.
@@ -131,9 +131,8 @@ namespace GameCenter
             // The add tile has no close button, so it cannot be removed.
             utilitySubUC.uxCloseImage.Visibility = Visibility.Hidden;
             utilitySubUC.uxShowGrid.MouseLeftButtonDown += new MouseButtonEventHandler(uxIconImage_MouseDown);
-            // A left-button release is routed to utilityUCdefault_MouseRightButtonUp, which either
-            // opens the picker or launches the tile.
-            utilitySubUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseRightButtonUp);
+            // A release either opens the picker or launches the tile.
+            utilitySubUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseLeftButtonUp);
             return utilitySubUC;
         }
         private void utilityUC_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
@@ -289,15 +288,15 @@ namespace GameCenter
                 utilitySubUC.uxCloseImage.MouseLeftButtonDown += new MouseButtonEventHandler(uxCloseImage_MouseDown);
                 utilitySubUC.uxCloseImage.MouseLeftButtonUp += new MouseButtonEventHandler(uxCloseImage_MouseLeftButtonUp);
                 utilitySubUC.uxShowGrid.MouseLeftButtonDown += new MouseButtonEventHandler(uxIconImage_MouseDown);
-                utilitySubUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseRightButtonUp);
+                utilitySubUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseLeftButtonUp);
                 // There are at most 9 tiles. The tile just filled was the add tile, so a new add
                 // tile is appended only if the panel still has room. For example, 8 children
                 // become 8 filled tiles plus 1 new add tile, while a filled 9th tile leaves no add
                 // tile.
-                if (uxConetntWarpPanel.Children.Count < 9)
+                if (uxContentWrapPanel.Children.Count < 9)
                 {
                     utilitySubUC uc = addUtilitySubUC();
-                    uxConetntWarpPanel.Children.Add(uc);
+                    uxContentWrapPanel.Children.Add(uc);
 
                 }
                 // Settings are saved after every added tile.
@@ -310,23 +309,23 @@ namespace GameCenter
         }
         private void uxCloseImage_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
-            MainWindowObjcet.CloseButton uc = sender as MainWindowObjcet.CloseButton;
+            MainWindowObjcet.CloseButton closeButton = sender as MainWindowObjcet.CloseButton;
             // The close button sits in a Grid whose parent is the tile.
-            utilitySubUC utilitySubUC = ((Grid)uc.Parent).Parent as utilitySubUC;
-            if (uc.IsFocus)
+            utilitySubUC utilitySubUC = ((Grid)closeButton.Parent).Parent as utilitySubUC;
+            if (closeButton.IsFocus)
             {
-                uxConetntWarpPanel.Children.Remove(utilitySubUC);
+                uxContentWrapPanel.Children.Remove(utilitySubUC);
                 utilitySubUC = null;
-                int count = uxConetntWarpPanel.Children.Count;
+                int count = uxContentWrapPanel.Children.Count;
                 // This relies on at least one child remaining after the removal.
-                utilitySubUC lastUc = uxConetntWarpPanel.Children[count - 1] as utilitySubUC;
+                utilitySubUC lastUc = uxContentWrapPanel.Children[count - 1] as utilitySubUC;
 
                 // Restores the add tile after a removal from a full panel. For example, removing 1
                 // of 9 filled tiles leaves 8 filled tiles, and an add tile is appended as the 9th.
                 if (!lastUc.uxAddImage.IsVisible && count == 8)
                 {
                     utilitySubUC a = addUtilitySubUC();
-                    uxConetntWarpPanel.Children.Add(a);
+                    uxContentWrapPanel.Children.Add(a);
                 }
 
                 SaveXMLInformation();
@@ -364,7 +363,7 @@ namespace GameCenter
             }
 
             // Every child must be a utilitySubUC, or the foreach cast throws.
-            foreach (utilitySubUC UC in uxConetntWarpPanel.Children)
+            foreach (utilitySubUC UC in uxContentWrapPanel.Children)
             {
                 // The add tile is the only tile without a Tag and is always last, so stopping here
                 // writes every filled tile in panel order.
@@ -385,10 +384,10 @@ namespace GameCenter
             }
         }
 
-        public void SaveSystemDefualt()
+        public void SaveSystemDefault()
         {
             // The panel and the main apps are rebuilt from settings on every Loaded.
-            uxConetntWarpPanel.Children.Clear();
+            uxContentWrapPanel.Children.Clear();
             games.Clear();
             //讀取Keyboard Node內的MainApp和UserApp
             m_settings.LoadSetting(Tab.Cate.Keyboard);
@@ -409,13 +408,13 @@ namespace GameCenter
                                 {
                                     foreach (var u in m_settings.TabSettings)
                                     {
-                                        GameInfo a = new GameInfo();
-                                        a.GameFile = u.Value;
-                                        a.GameName = u.Key;
+                                        GameInfo game = new GameInfo();
+                                        game.GameFile = u.Value;
+                                        game.GameName = u.Key;
                                         // The entry is recorded before the existence check, so a
                                         // missing file is kept in settings even though it gets no
                                         // tile.
-                                        games.Add(a);
+                                        games.Add(game);
                                         string filePath = u.Value;
 
                                         if (File.Exists(filePath))
@@ -437,11 +436,11 @@ namespace GameCenter
                                             subUC.uxCloseImage.MouseLeftButtonDown += new MouseButtonEventHandler(uxCloseImage_MouseDown);
                                             subUC.uxCloseImage.MouseLeftButtonUp += new MouseButtonEventHandler(uxCloseImage_MouseLeftButtonUp);
                                             subUC.uxShowGrid.MouseLeftButtonDown += new MouseButtonEventHandler(uxIconImage_MouseDown);
-                                            subUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseRightButtonUp);
+                                            subUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseLeftButtonUp);
                                             // Counts only tiles actually added. Entries whose file
                                             // is missing do not take one of the 9 slots.
                                             count++;
-                                            uxConetntWarpPanel.Children.Add(subUC);
+                                            uxContentWrapPanel.Children.Add(subUC);
                                         }
 
                                     }
@@ -472,9 +471,9 @@ namespace GameCenter
                                             subUC.uxCloseImage.MouseLeftButtonDown += new MouseButtonEventHandler(uxCloseImage_MouseDown);
                                             subUC.uxCloseImage.MouseLeftButtonUp += new MouseButtonEventHandler(uxCloseImage_MouseLeftButtonUp);
                                             subUC.uxShowGrid.MouseLeftButtonDown += new MouseButtonEventHandler(uxIconImage_MouseDown);
-                                            subUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseRightButtonUp);
+                                            subUC.uxShowGrid.MouseLeftButtonUp += new MouseButtonEventHandler(utilityUCdefault_MouseLeftButtonUp);
                                             count++;
-                                            uxConetntWarpPanel.Children.Add(subUC);
+                                            uxContentWrapPanel.Children.Add(subUC);
 
                                         }
                                     }
@@ -492,7 +491,7 @@ namespace GameCenter
                 if (count < 9)
                 {
                     utilitySubUC utilitySubUC = addUtilitySubUC();
-                    uxConetntWarpPanel.Children.Add(utilitySubUC);
+                    uxContentWrapPanel.Children.Add(utilitySubUC);
                 }
                 // Icons are filled in after all tiles exist. RunWorkerAsync throws
                 // InvalidOperationException if the previous run is still busy.
@@ -503,7 +502,7 @@ namespace GameCenter
 
         #endregion
 
-        private void utilityUCdefault_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
+        private void utilityUCdefault_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             utilitySubUC utilitySubUC = ((Grid)((Grid)sender).Parent).Parent as utilitySubUC;
             // A launch needs IsFocus, which uxIconImage_MouseDown sets on the same tile. A release

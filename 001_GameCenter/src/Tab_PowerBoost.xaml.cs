@@ -96,8 +96,8 @@ namespace GameCenter
             // Keeps the first six hex characters as read and replaces the last byte. Bit 7 is the
             // enable flag and bits 0-6 are the threshold. For example, enabled with threshold 20
             // gives 128+20=148, written as "94".
-            string iC5 = ECRAM.Substring(0, 6) + string.Format("{0:X2}", ((m_bIsEnabledHybridPowerThreshold ? 128 : 0) + m_iHybridPowerThreshold));
-            m_MemIO.Write(MEMORY_START_ADDRESS_08C5, MEMORY_READ_WRITE_LENGTH, iC5);
+            string newECRAM = ECRAM.Substring(0, 6) + string.Format("{0:X2}", ((m_bIsEnabledHybridPowerThreshold ? 128 : 0) + m_iHybridPowerThreshold));
+            m_MemIO.Write(MEMORY_START_ADDRESS_08C5, MEMORY_READ_WRITE_LENGTH, newECRAM);
         }
 
         /// <summary>
@@ -276,7 +276,7 @@ namespace GameCenter
         {
         }
 
-        public void SaveSystemDefualt()
+        public void SaveSystemDefault()
         {
         }
 

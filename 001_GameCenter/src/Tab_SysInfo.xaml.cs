@@ -78,7 +78,7 @@ namespace GameCenter
         }
 
 
-        public void SaveSystemDefualt()
+        public void SaveSystemDefault()
         {
         }
 

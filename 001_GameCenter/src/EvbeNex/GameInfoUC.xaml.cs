@@ -34,22 +34,22 @@ namespace GameCenter.EvbeNex
                 icon.Dispose();
             }
         }
-        bool isChick = false;
+        bool isChecked = false;
 
-        public bool IsChick
+        public bool IsChecked
         {
             get 
             {
-                // The checkbox, not the field, is authoritative; Value throws if IsChecked is
-                // null.
-                isChick = uxCheckBox.IsChecked.Value;
-                if (!isChick)
+                // The checkbox, not the field, is authoritative; Value throws if the checkbox's
+                // IsChecked is null.
+                isChecked = uxCheckBox.IsChecked.Value;
+                if (!isChecked)
                 {
-                    isChick = false;
+                    isChecked = false;
                 }
-                return isChick;
+                return isChecked;
             }
-            set { isChick = value;
+            set { isChecked = value;
             uxCheckBox.IsChecked = value; }
         }
 

@@ -41,5 +41,5 @@ namespace GameCenter.MainWindowObjcet
             uxShowImage.Source = MouseFocus;
             uxTextTextBlock.Foreground = MouseOverColorBrush;
         }
-    }//ColseButton Class
+    }//CloseButton Class
 }//Close NameSpace

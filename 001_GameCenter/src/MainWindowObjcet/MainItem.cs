@@ -46,11 +46,11 @@ namespace GameCenter.MainWindowObjcet
             set 
             { 
                 isFocus = value;
-                IMainItem imianItem = ((IMainItem)this);
+                IMainItem mainItem = ((IMainItem)this);
                 if(isFocus)
-                    imianItem.SetFocus_True();
+                    mainItem.SetFocus_True();
                 else
-                    imianItem.SetFocus_False();
+                    mainItem.SetFocus_False();
             }//設定Focus
         }
 
