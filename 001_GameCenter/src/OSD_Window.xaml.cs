@@ -16,10 +16,10 @@ namespace GameCenter
         BitmapImage bitmapDCMode = new BitmapImage();
         Storyboard sbShow = new Storyboard();
 
-        SolidColorBrush greenModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, (byte)(103), (byte)(188), (byte)(4)));//绿色模式
-        SolidColorBrush comfortModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, (byte)(239), (byte)(190), (byte)(29)));//舒适模式
-        SolidColorBrush sportModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, (byte)(229), (byte)(8), (byte)(17)));//动力模式
-        SolidColorBrush normalColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, (byte)(113), (byte)(112), (byte)(113)));
+        SolidColorBrush greenModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 103, 188, 4));//绿色模式
+        SolidColorBrush comfortModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 239, 190, 29));//舒适模式
+        SolidColorBrush sportModeColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 229, 8, 17));//动力模式
+        SolidColorBrush normalColor = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 113, 112, 113));
 
         private MainWindow.ShiftType m_currentShiftType = MainWindow.ShiftType.ComfortMode;
         public MainWindow.ShiftType CurrentShiftType

@@ -94,9 +94,7 @@ namespace GameCenter
         public System.Windows.Media.ImageSource ChangeIconToImageSource(System.Drawing.Icon icon)
         {
             // Int32Rect.Empty copies the whole icon at its own size.
-            System.Windows.Media.ImageSource imageSource =
-            System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-            return imageSource;
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
         }
     }
     class ProcessInfo

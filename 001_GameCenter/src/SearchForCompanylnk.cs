@@ -108,9 +108,7 @@ namespace GameCenter
         }
         public static System.Windows.Media.ImageSource ChangeIconToImageSource(System.Drawing.Icon icon)
         {
-            System.Windows.Media.ImageSource imageSource =
-            System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-            return imageSource;
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(icon.Handle, System.Windows.Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
 
         }
         /// <summary>

@@ -295,8 +295,7 @@ namespace GameCenter
                 // tile.
                 if (uxContentWrapPanel.Children.Count < 9)
                 {
-                    utilitySubUC uc = addUtilitySubUC();
-                    uxContentWrapPanel.Children.Add(uc);
+                    uxContentWrapPanel.Children.Add(addUtilitySubUC());
 
                 }
                 // Settings are saved after every added tile.
@@ -324,8 +323,7 @@ namespace GameCenter
                 // of 9 filled tiles leaves 8 filled tiles, and an add tile is appended as the 9th.
                 if (!lastUc.uxAddImage.IsVisible && count == 8)
                 {
-                    utilitySubUC a = addUtilitySubUC();
-                    uxContentWrapPanel.Children.Add(a);
+                    uxContentWrapPanel.Children.Add(addUtilitySubUC());
                 }
 
                 SaveXMLInformation();
@@ -335,11 +333,10 @@ namespace GameCenter
         }
         private ImageSource ChangeIconToImageSource(Icon icon)
         {
-            ImageSource resultImageSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
+            return System.Windows.Interop.Imaging.CreateBitmapSourceFromHIcon(
             icon.Handle,
             Int32Rect.Empty,
             System.Windows.Media.Imaging.BitmapSizeOptions.FromEmptyOptions());
-            return resultImageSource;
         }
         #region Tab_BaseInterface 成員
 
@@ -490,8 +487,7 @@ namespace GameCenter
                 //addButton
                 if (count < 9)
                 {
-                    utilitySubUC utilitySubUC = addUtilitySubUC();
-                    uxContentWrapPanel.Children.Add(utilitySubUC);
+                    uxContentWrapPanel.Children.Add(addUtilitySubUC());
                 }
                 // Icons are filled in after all tiles exist. RunWorkerAsync throws
                 // InvalidOperationException if the previous run is still busy.

@@ -46,7 +46,7 @@ namespace GameCenter.MainWindowObjcet
             set 
             { 
                 isFocus = value;
-                IMainItem mainItem = ((IMainItem)this);
+                IMainItem mainItem = (IMainItem)this;
                 if(isFocus)
                     mainItem.SetFocus_True();
                 else
