@@ -28,16 +28,16 @@ namespace GameCenter {
                 }
                 if ( Directory.Exists( ApplicationFolderPath ) )
                     return;
-                var directoryInfo1 = Directory.CreateDirectory( ApplicationFolderPath );
+                var applicationDirectoryInfo = Directory.CreateDirectory( ApplicationFolderPath );
                 if ( !allUsers )
                     return;
-                var accessControl1 = directoryInfo1.GetAccessControl();
-                var accessRule1 = new FileSystemAccessRule( sid, FileSystemRights.Modify,
+                var applicationAccessControl = applicationDirectoryInfo.GetAccessControl();
+                var applicationAccessRule = new FileSystemAccessRule( sid, FileSystemRights.Modify,
                     InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly,
                     AccessControlType.Allow );
-                bool modified1;
-                accessControl1.ModifyAccessRule( AccessControlModification.Add, accessRule1, out modified1 );
-                directoryInfo1.SetAccessControl( accessControl1 );
+                bool applicationModified;
+                applicationAccessControl.ModifyAccessRule( AccessControlModification.Add, applicationAccessRule, out applicationModified );
+                applicationDirectoryInfo.SetAccessControl( applicationAccessControl );
             }
             catch ( Exception ex ) {
                 Helpers.ShowDebug( ex.Message );

@@ -21,10 +21,9 @@ namespace GameCenter {
                     var streamWriter = new StreamWriter(
                         FileProcess.CombinePath( Constants.__FOLDER_PATH_TO_APPLICATION_SETTINGS__,
                             Constants.__FN_LOG__ ), true ) ) {
-                    string str1 =
+                    string programName =
                         Path.GetFileNameWithoutExtension( AppDomain.CurrentDomain.FriendlyName ).Replace( "PELRAVEL ", "" );
-                    string str2 = DateTime.Now.ToString( "yyyy-MM-dd HH:mm:ss" ) + " [" + str1 + "] " + logContent;
-                    streamWriter.WriteLine( str2 );
+                    streamWriter.WriteLine( DateTime.Now.ToString( "yyyy-MM-dd HH:mm:ss" ) + " [" + programName + "] " + logContent );
                     streamWriter.Flush();
                     streamWriter.Close();
                 }
@@ -56,9 +55,7 @@ namespace GameCenter {
 
         internal static bool IsAlreadyRunning {
             get {
-                string location = Assembly.GetEntryAssembly().Location;
-                var fileSystemInfo = new FileInfo( location );
-                string name = fileSystemInfo.Name;
+                string name = new FileInfo( Assembly.GetEntryAssembly().Location ).Name;
                 bool createdNew;
                 mutex = new Mutex( true, @"Global\" + name, out createdNew );
                 if ( createdNew )
@@ -87,28 +84,28 @@ namespace GameCenter {
         }
 
         internal bool CheckConfigSettings() {
-            bool flag = false;
+            bool deleted = false;
             try {
                 ConfigurationManager.OpenExeConfiguration( ConfigurationUserLevel.PerUserRoamingAndLocal );
             }
             catch ( ConfigurationErrorsException ex ) {
-                string str = string.Empty;
+                string filename = string.Empty;
                 if ( !string.IsNullOrEmpty( ex.Filename ) )
-                    str = ex.Filename;
+                    filename = ex.Filename;
                 else if ( ex.InnerException is ConfigurationErrorsException &&
                           !string.IsNullOrEmpty( ( (ConfigurationErrorsException) ex.InnerException ).Filename ) )
-                    str = ( (ConfigurationErrorsException) ex.InnerException ).Filename;
-                if ( !string.IsNullOrEmpty( str ) && File.Exists( str ) ) {
-                    var fileInfo = new FileInfo( str );
+                    filename = ( (ConfigurationErrorsException) ex.InnerException ).Filename;
+                if ( !string.IsNullOrEmpty( filename ) && File.Exists( filename ) ) {
+                    var fileInfo = new FileInfo( filename );
                     var fileSystemWatcher = new FileSystemWatcher( fileInfo.Directory.FullName, fileInfo.Name );
-                    File.Delete( str );
-                    flag = true;
-                    if ( File.Exists( str ) )
+                    File.Delete( filename );
+                    deleted = true;
+                    if ( File.Exists( filename ) )
                         fileSystemWatcher.WaitForChanged( WatcherChangeTypes.Deleted, 5000 );
                     fileSystemWatcher.Dispose();
                 }
             }
-            return flag;
+            return deleted;
         }
     }
 }

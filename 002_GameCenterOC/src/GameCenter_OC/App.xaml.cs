@@ -10,19 +10,19 @@ namespace GameCenter_OC {
                 Shutdown();
                 return;
             }
-            string s = "";
+            string windowTitle = "";
             int count = 0;
-            bool flag = true;
+            bool hasMoreArgs = true;
             do {
-                s += e.Args[count];
+                windowTitle += e.Args[count];
                 count++;
                 if ( e.Args.Length <= count )
-                    flag = false;
+                    hasMoreArgs = false;
                 else
-                    s += " ";
-            } while ( flag );
+                    windowTitle += " ";
+            } while ( hasMoreArgs );
             var mainWindow = new MainWindow();
-            mainWindow.WindowTitle = s;
+            mainWindow.WindowTitle = windowTitle;
             mainWindow.Show();
         }
     }

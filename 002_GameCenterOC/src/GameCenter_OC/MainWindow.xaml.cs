@@ -27,10 +27,10 @@ namespace GameCenter_OC {
 
         private uint MSG_SHOW = RegisterWindowMessage( "PELRAVEL" );
         private IntelOverclockingLibrary ocLibrary;
-        private decimal ActiveCoreValue_1 = new decimal( 36 );
-        private decimal ActiveCoreValue_2 = new decimal( 34 );
-        private decimal ActiveCoreValue_3 = new decimal( 34 );
-        private decimal ActiveCoreValue_4 = new decimal( 32 );
+        private decimal ActiveCoreValue_1 = 36;
+        private decimal ActiveCoreValue_2 = 34;
+        private decimal ActiveCoreValue_3 = 34;
+        private decimal ActiveCoreValue_4 = 32;
 
         private uint OC_ID;
         private decimal OC_Value;
@@ -40,13 +40,13 @@ namespace GameCenter_OC {
         private uint ActiveCoreID_3;
         private uint ActiveCoreID_4;
 
-        private decimal DefaultCoreValue_1 = new decimal( 36 );
-        private decimal DefaultCoreValue_2 = new decimal( 34 );
-        private decimal DefaultCoreValue_3 = new decimal( 34 );
-        private decimal DefaultCoreValue_4 = new decimal( 32 );
-        private decimal overClockValue = new decimal( 37 );
+        private decimal DefaultCoreValue_1 = 36;
+        private decimal DefaultCoreValue_2 = 34;
+        private decimal DefaultCoreValue_3 = 34;
+        private decimal DefaultCoreValue_4 = 32;
+        private decimal overClockValue = 37;
 
-        private bool isReadlyIntelOverClock;
+        private bool isReadyIntelOverClock;
 
         private IntPtr hWnd = IntPtr.Zero;
         private string windowTitle = "";
@@ -199,19 +199,19 @@ namespace GameCenter_OC {
 
         private void sendMessage( bool value ) {
             Thread.Sleep( 5000 );
-            IntPtr intPtr = FindWindow( null, WindowTitle );
-            if ( intPtr != IntPtr.Zero ) {
+            IntPtr mainWindowHandle = FindWindow( null, WindowTitle );
+            if ( mainWindowHandle != IntPtr.Zero ) {
                 try {
                     if ( value )
-                        SendMessage( intPtr, 0x2EEF, hWnd, IntPtr.Zero );
+                        SendMessage( mainWindowHandle, 0x2EEF, hWnd, IntPtr.Zero );
                     else
-                        SendMessage( intPtr, 0x8A7, hWnd, IntPtr.Zero );
+                        SendMessage( mainWindowHandle, 0x8A7, hWnd, IntPtr.Zero );
                 }
-                catch ( Exception ex ) {
-                    SendMessage( intPtr, 0x55FF, hWnd, IntPtr.Zero );
+                catch ( Exception ) {
+                    SendMessage( mainWindowHandle, 0x55FF, hWnd, IntPtr.Zero );
                 }
             } else
-                SendMessage( intPtr, 0x55FF, hWnd, IntPtr.Zero );
+                SendMessage( mainWindowHandle, 0x55FF, hWnd, IntPtr.Zero );
         }
     }
 }
